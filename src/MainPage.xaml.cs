@@ -7,6 +7,8 @@ namespace PanelBarEditMode
 {
     public partial class MainPage : UserControl
     {
+        internal RadPanelBar panelBarEdit;
+        internal TextBox outputBox;
         
         public MainPage()
         {
