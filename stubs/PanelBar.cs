@@ -22,6 +22,8 @@ namespace Telerik.Windows.Controls
             get => header;
             set => Add(header = value);
         }
+
+        public override void OnClick() => IsExpanded = !IsExpanded;
     }
 
     public static class Extensions

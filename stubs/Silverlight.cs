@@ -47,6 +47,8 @@ namespace System.Windows
         protected void InitializeComponent() => Plugin.Load(this);
 
         public void RaiseStartup() => Startup?.Invoke(this, new StartupEventArgs());
+
+        public void RaiseExit() => Exit?.Invoke(this, EventArgs.Empty);
     }
 
     public class Deployment
@@ -69,6 +71,25 @@ namespace System.Windows
             var app = new PanelBarEditMode.App();
             app.RaiseStartup();
             Print(app.RootVisual);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Command(app, line);
+                Print(app.RootVisual);
+            }
+            app.RaiseExit();
+        }
+
+        private static void Command(Application app, string line)
+        {
+            var words = line.Split(' ', 3);
+            var element = app.RootVisual.Descendants().Prepend(app.RootVisual).ElementAt(int.Parse(words[1]));
+            for (var parent = element; parent != null; parent = parent.Parent)
+            {
+                if (parent is Control { IsEnabled: false }) return;
+            }
+            if (words[0] == "type") ((TextBox)element).Text = words[2];
+            else (element as Control)?.OnClick();
         }
 
         private static void Print(UIElement root)
@@ -118,6 +139,10 @@ namespace System.Windows.Controls
     public class Control : UIElement
     {
         public bool IsEnabled { get; set; } = true;
+
+        public virtual void OnClick()
+        {
+        }
     }
 
     public class UserControl : Control
@@ -143,6 +168,8 @@ namespace System.Windows.Controls
     {
         public object Content { get; set; }
         public event EventHandler<RoutedEventArgs> Click;
+
+        public override void OnClick() => Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
     }
 }
 
