@@ -49,6 +49,13 @@ namespace System.Windows
         public void RaiseStartup() => Startup?.Invoke(this, new StartupEventArgs());
 
         public void RaiseExit() => Exit?.Invoke(this, EventArgs.Empty);
+
+        public bool RaiseUnhandledException(Exception exception)
+        {
+            var e = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
+            UnhandledException?.Invoke(this, e);
+            return e.Handled;
+        }
     }
 
     public class Deployment
@@ -62,6 +69,11 @@ namespace System.Windows
         private readonly Queue<Action> queue = new();
 
         public void BeginInvoke(Action action) => queue.Enqueue(action);
+
+        public void Run()
+        {
+            while (queue.Count > 0) queue.Dequeue()();
+        }
     }
 
     public static class Plugin
@@ -88,8 +100,16 @@ namespace System.Windows
             {
                 if (parent is Control { IsEnabled: false }) return;
             }
-            if (words[0] == "type") ((TextBox)element).Text = words[2];
-            else (element as Control)?.OnClick();
+            try
+            {
+                if (words[0] == "type") ((TextBox)element).Text = words[2];
+                else (element as Control)?.OnClick();
+            }
+            catch (Exception exception)
+            {
+                if (!app.RaiseUnhandledException(exception)) throw;
+            }
+            Deployment.Current.Dispatcher.Run();
         }
 
         private static void Print(UIElement root)
@@ -179,9 +199,7 @@ namespace System.Windows.Browser
     {
         public static class Window
         {
-            public static void Eval(string code)
-            {
-            }
+            public static void Eval(string code) => Console.Error.WriteLine(code);
         }
     }
 }

@@ -42,5 +42,15 @@ namespace PanelBarEditMode.Tests
             var pages = Pages("click 6\ntype 7 hi\nclick 9\n");
             Assert.Equal(pages[0].Replace("7 TextBox IsEnabled=False", "7 TextBox Text=hi IsEnabled=True"), pages[3]);
         }
+
+        [Fact]
+        public void UnhandledErrorIsReportedToThePageOnceTheDispatcherRuns()
+        {
+            var error = new StringWriter();
+            Console.SetError(error);
+            Assert.True(new App().RaiseUnhandledException(new Exception("bad \"value\"\r\nhere")));
+            Deployment.Current.Dispatcher.Run();
+            Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application bad 'value'\\nhere", error.ToString());
+        }
     }
 }
