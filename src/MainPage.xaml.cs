@@ -36,7 +36,7 @@ namespace PanelBarEditMode
             // mode.
             if (!(e.OriginalSource as UIElement).ParentOfType<RadPanelBarItem>().IsExpanded) return;
             
-            (((e.OriginalSource as UIElement).ParentOfType<RadPanelBarItem>().ChildrenOfType<TextBox>())[0] as TextBox).IsEnabled = true;
+            ((e.OriginalSource as UIElement).ParentOfType<RadPanelBarItem>().ChildrenOfType<TextBox>())[0].IsEnabled = true;
             
             // Collapsed panels are locked while one panel is being edited; expanded panels stay
             // enabled.
