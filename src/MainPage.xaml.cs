@@ -40,9 +40,9 @@ namespace PanelBarEditMode
             
             // Collapsed panels are locked while one panel is being edited; expanded panels stay
             // enabled.
-            foreach (var other in panelBarEdit.Items)
+            foreach (var item in panelBarEdit.Items)
             {
-                if (!(other as RadPanelBarItem).IsExpanded) (other as RadPanelBarItem).IsEnabled = false;
+                if (!(item as RadPanelBarItem).IsExpanded) (item as RadPanelBarItem).IsEnabled = false;
             }
             
             (sender as Button).IsEnabled = false;
@@ -66,9 +66,9 @@ namespace PanelBarEditMode
             (((sender as UIElement).ParentOfType<RadPanelBarItem>().Header as UIElement).ChildrenOfType<Button>())[0].IsEnabled = true;
             
             // Saving unlocks every panel, undoing the lock set by the edit button.
-            foreach (var other in panelBarEdit.Items)
+            foreach (var item in panelBarEdit.Items)
             {
-                (other as RadPanelBarItem).IsEnabled = true;
+                (item as RadPanelBarItem).IsEnabled = true;
             }
         }
 
@@ -80,9 +80,9 @@ namespace PanelBarEditMode
         {
             if (!(e.OriginalSource as UIElement).ParentOfType<RadPanelBarItem>().IsExpanded) return;
             
-            foreach (var other in panelBarEdit.Items)
+            foreach (var item in panelBarEdit.Items)
             {
-                (other as RadPanelBarItem).IsEnabled = true;
+                (item as RadPanelBarItem).IsEnabled = true;
             }
 
             (((sender as UIElement).ParentOfType<RadPanelBarItem>().Header as UIElement).ChildrenOfType<Button>())[0].IsEnabled = true;
